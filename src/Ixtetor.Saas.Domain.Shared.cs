@@ -86,10 +86,8 @@ namespace Ixtetor.Saas
             Configure<VcpExceptionLocalizationOptions>(options =>
             {
 
-                // Maps error codes starting with "Ixtetor.Saas" to SaasResource. Codes in
-                // SaasErrorCodes start with "Saas" instead, so they need their own localisation
-                // entries.
-                options.MapCodeNamespace("Ixtetor.Saas", typeof(Localization.SaasResource));
+                // Maps error codes starting with "Saas:", the root of SaasErrorCodes, to SaasResource.
+                options.MapCodeNamespace("Saas", typeof(Localization.SaasResource));
             });
         }
         public override void OnApplicationInitialization(ApplicationInitializationContext context)
