@@ -17,14 +17,12 @@ namespace Ixtetor.Vcp.ObjectExtending
     {
         public SaasModuleExtensionConfiguration ConfigureTenant(Action<EntityExtensionConfiguration> configureAction)
         {
-            // The key passed here must match SaasModuleExtensionConsts.EntityNames.Tenant, or
-            // extensions are stored under a different entity name.
-            return this.ConfigureEntity("Tenant", configureAction);
+            return this.ConfigureEntity(SaasModuleExtensionConsts.EntityNames.Tenant, configureAction);
         }
 
         public SaasModuleExtensionConfiguration ConfigureEdition(Action<EntityExtensionConfiguration> configureAction)
         {
-            return this.ConfigureEntity("Edition", configureAction);
+            return this.ConfigureEntity(SaasModuleExtensionConsts.EntityNames.Edition, configureAction);
         }
     }
 }
@@ -35,9 +33,7 @@ namespace Ixtetor.Vcp.ObjectExtending
         public static ModuleExtensionConfigurationDictionary ConfigureSaas(
             this ModuleExtensionConfigurationDictionary modules, Action<SaasModuleExtensionConfiguration> configureAction)
         {
-            // "Saas" must stay equal to SaasModuleExtensionConsts.ModuleName so callers using the
-            // constant reach the same module entry.
-            return modules.ConfigureModule("Saas", configureAction);
+            return modules.ConfigureModule(SaasModuleExtensionConsts.ModuleName, configureAction);
         }
     }
 }
