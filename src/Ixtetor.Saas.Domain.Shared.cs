@@ -83,7 +83,7 @@ namespace Ixtetor.Saas
             {
 
                 // Maps error codes starting with "Saas:", the root of SaasErrorCodes, to SaasResource.
-                options.MapCodeNamespace("Saas", typeof(Localization.SaasResource));
+                options.MapCodeNamespace(SaasErrorCodes.Root, typeof(Localization.SaasResource));
             });
         }
         public override void OnApplicationInitialization(ApplicationInitializationContext context)
